@@ -1257,12 +1257,12 @@ namespace ETSnitch
 
         #region List methods
         /// <summary>
-        /// ListView.Clear removes the columns as well as the items, so the same column headers are
-        /// added back.
+        /// The virtual list keeps no items of its own, so only its columns are cleared, and the
+        /// same column headers are added back.
         /// </summary>
         public void _ClearView()
         {
-            _oList.Clear();
+            _oList.Columns.Clear();
             _oList.Columns.AddRange(
                 new ColumnHeader[]
                     {

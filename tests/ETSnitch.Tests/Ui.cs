@@ -1,5 +1,8 @@
 using System;
+using System.IO;
+using System.Linq;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 
@@ -30,6 +33,89 @@ namespace ETSnitch.Tests
             oForm.Show();
             Application.DoEvents();
             return oForm;
+        }
+
+        /// <summary>
+        /// Parses the logs as one multi-select load: _ParseFile on a worker thread, as _LoadFile
+        /// starts it, while this thread pumps messages until the posted LoadChat has run. Returns
+        /// the text of a message box that the load showed, which is closed, or null.
+        /// </summary>
+        public static string Load(Form1 oForm, params string[] aLogs)
+        {
+            string[] aFiles = aLogs.Select(Write).ToArray();
+            string sMessage = null;
+            Thread oThread = new Thread(o => Call(oForm, "_ParseFile", o));
+            oThread.Start(aFiles);
+            while (oThread.IsAlive)
+            {
+                Application.DoEvents();
+                Form oBox = Dialog();
+                if (oBox != null && sMessage == null)
+                {
+                    sMessage = Message(oBox);
+                    oBox.BeginInvoke(new MethodInvoker(oBox.Close));
+                }
+                Thread.Sleep(10);
+            }
+            for (int i = 0; i < 5; i++)
+            {
+                Application.DoEvents();
+            }
+            return sMessage;
+        }
+
+        /// <summary>
+        /// Runs oOpen, which shows a modal dialog, and once the dialog shows clicks its button
+        /// sButton, or closes it when sButton is null.
+        /// </summary>
+        public static Form Modal(Action oOpen, string sButton = null)
+        {
+            Form oDialog = null;
+            using (System.Windows.Forms.Timer oTimer = new System.Windows.Forms.Timer())
+            {
+                oTimer.Interval = 50;
+                oTimer.Tick += (s, e) =>
+                {
+                    oDialog = Dialog();
+                    if (oDialog != null)
+                    {
+                        oTimer.Stop();
+                        Button oButton = oDialog.Controls.OfType<Button>().FirstOrDefault(o => o.Text == sButton);
+                        if (oButton != null)
+                        {
+                            oButton.PerformClick();
+                        }
+                        else
+                        {
+                            oDialog.Close();
+                        }
+                    }
+                };
+                oTimer.Start();
+                oOpen();
+            }
+            return oDialog;
+        }
+
+        /// <summary>
+        /// The text of a message box, which Mono's MessageBox form keeps in a field of its own.
+        /// </summary>
+        public static string Message(Form oBox)
+        {
+            FieldInfo oField = oBox.GetType().GetField("msgbox_text", All);
+            return oField == null ? null : (string)oField.GetValue(oBox);
+        }
+
+        public static string Write(string sText)
+        {
+            string sPath = Path.GetTempFileName();
+            File.WriteAllText(sPath, sText);
+            return sPath;
+        }
+
+        private static Form Dialog()
+        {
+            return Application.OpenForms.Cast<Form>().FirstOrDefault(o => o.Modal && o.Visible);
         }
     }
 }
