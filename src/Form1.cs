@@ -1654,6 +1654,7 @@ namespace ETSnitch
             // 
             this._oFilter.Name = "_oFilter";
             this._oFilter.Size = new Size(500, 25);
+            this._oFilter.TextBox.MinimumSize = new Size(500, 0);
             this._oFilter.KeyUp += new KeyEventHandler(this.toolStripTextBox1_KeyUp);
             // 
             // toolStripContainer1

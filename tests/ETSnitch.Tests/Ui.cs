@@ -27,6 +27,16 @@ namespace ETSnitch.Tests
             return oTarget.GetType().GetMethod(sName, All).Invoke(oTarget, aArgs);
         }
 
+        /// <summary>
+        /// The class Program, which is internal to the program.
+        /// </summary>
+        public static readonly Type Program = typeof(Form1).Assembly.GetType("ETSnitch.Program");
+
+        public static T Get<T>(Type oType, string sName)
+        {
+            return (T)oType.GetField(sName, All).GetValue(null);
+        }
+
         public static Form1 Open()
         {
             Form1 oForm = new Form1();
