@@ -1217,7 +1217,7 @@ namespace ETSnitch
                 return;
             }
 
-            int nStart = 0;
+            int nStart = -1;
             if (_oList.SelectedIndices.Count > 0)
             {
                 nStart = _oList.SelectedIndices[0];
