@@ -502,7 +502,7 @@ namespace ETSnitch
 
                         if (oActual != null)
                         {
-                            oActual.Update(sInfo, true);
+                            oActual.Update(sInfo, false);
                         }
                         else
                         {
