@@ -37,6 +37,11 @@ namespace ETSnitch.Tests
             return (T)oType.GetField(sName, All).GetValue(null);
         }
 
+        public static object Call(Type oType, string sName, params object[] aArgs)
+        {
+            return oType.GetMethod(sName, All).Invoke(null, aArgs);
+        }
+
         public static Form1 Open()
         {
             Form1 oForm = new Form1();
