@@ -655,7 +655,7 @@ namespace ETSnitch
             bool bIntermissionHide = _oViewIntermissionHide.Checked;
             bool bIntermissionOnly = _oViewIntermissionOnly.Checked;
 
-            // _ClearView drops the cached list items. _oVisibleLog is rebuilt next with new
+            // _ClearView puts the column headers back. _oVisibleLog is rebuilt next with new
             // ChatItem objects whose list items are built lazily again.
             _ClearView();
 
