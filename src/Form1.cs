@@ -518,7 +518,8 @@ namespace ETSnitch
 
                     // "<kw>: <from>: <message>". The message starts at the second ": " plus one,
                     // so it keeps a leading space that Trim removes below.
-                    if (sChat == "sayteam" || sChat == "saybuddy" || sChat == "say" || sChat == "adminchat")
+                    if (sChat == "sayteam" || sChat == "saybuddy" || sChat == "sayfireteam" ||
+                        sChat == "say" || sChat == "adminchat")
                     {
                         // "saybuddy" is stored as "sayfireteam" so that Enum.Parse maps it to an
                         // existing command and the fireteam view filter covers it.
