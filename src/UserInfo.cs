@@ -62,10 +62,10 @@ namespace ETSnitch
             }
 
             sInfo = sInfo.Trim('\\');
-            // Entries alternate key, value. RemoveEmptyEntries drops the empty pieces from doubled
-            // backslashes, which shifts that pairing.
-            string[] sData = sInfo.Split(new char[] { '\\' }, StringSplitOptions.RemoveEmptyEntries);
-            for (int i = 0; i < sData.Length; i+=2)
+            // Entries alternate key, value. Doubled backslashes hold an empty value, which is kept
+            // so the pairing holds, and a last key with no value is skipped.
+            string[] sData = sInfo.Split(new char[] { '\\' }, StringSplitOptions.None);
+            for (int i = 0; i + 1 < sData.Length; i+=2)
             {
                 // Unknown keys are skipped. A later "cl_guid" overwrites a guid taken from the
                 // 32-character prefix.

@@ -71,6 +71,12 @@ namespace ETSnitch.Tests
             Assert.Equal("1.2.3.4:5", oInfo.IP);
             Assert.Equal("40", oInfo.Snaps);
             Assert.Equal("AAAA", oInfo.Guid);
+
+            // An empty value keeps the pairs after it; a last key with no value is skipped.
+            oInfo.Update("\\snaps\\\\ip\\9.9.9.9:1\\rate", false);
+            Assert.Equal("", oInfo.Snaps);
+            Assert.Equal("9.9.9.9:1", oInfo.IP);
+            Assert.Equal("100", oInfo.Rate);
         }
 
         [Fact]
