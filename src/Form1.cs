@@ -252,7 +252,7 @@ namespace ETSnitch
                                                       // progress value counts characters without line
                                                       // breaks. The bar therefore stays a little short
                                                       // until SetProgres(-1) fills it at the end of the
-                                                      // file.
+                                                      // file, unless the file grows while it is read.
                                                       _oProgress.Maximum =
                                                           (int) fileInfo.Length;
                                                   }));
@@ -755,7 +755,7 @@ namespace ETSnitch
 
         /// <summary>
         /// Takes an object so it can be passed as a generic value. Any negative value fills the bar
-        /// to its maximum.
+        /// to its maximum, and a value past it, from a log that grew while it was read, stops there.
         /// </summary>
         public void SetProgres(object oValue)
         {
@@ -766,7 +766,7 @@ namespace ETSnitch
             }
             else
             {
-                _oProgress.Value = nValue;
+                _oProgress.Value = Math.Min(nValue, _oProgress.Maximum);
             }
         }
         #endregion

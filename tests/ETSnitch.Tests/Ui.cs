@@ -57,9 +57,27 @@ namespace ETSnitch.Tests
         /// </summary>
         public static string Load(Form1 oForm, params string[] aLogs)
         {
-            string[] aFiles = aLogs.Select(Write).ToArray();
+            return Parse(oForm, aLogs.Select(Write).ToArray());
+        }
+
+        /// <summary>
+        /// As Load, for log files already written; an exception of the worker is thrown here.
+        /// </summary>
+        public static string Parse(Form1 oForm, params string[] aFiles)
+        {
             string sMessage = null;
-            Thread oThread = new Thread(o => Call(oForm, "_ParseFile", o));
+            Exception oError = null;
+            Thread oThread = new Thread(o =>
+            {
+                try
+                {
+                    Call(oForm, "_ParseFile", o);
+                }
+                catch (Exception oException)
+                {
+                    oError = oException;
+                }
+            });
             oThread.Start(aFiles);
             while (oThread.IsAlive)
             {
@@ -75,6 +93,10 @@ namespace ETSnitch.Tests
             for (int i = 0; i < 5; i++)
             {
                 Application.DoEvents();
+            }
+            if (oError != null)
+            {
+                throw oError;
             }
             return sMessage;
         }
