@@ -312,6 +312,7 @@ namespace ETSnitch
                         // queued for this load.
                         if (!oRegex.IsMatch(sTimeTest))
                         {
+                            oFile.Close();
                             _oLog.Clear();
                             MessageBox.Show(
                                 "Invalid file format.\r\nPlease make sure it is a ET server log file");
