@@ -313,7 +313,10 @@ namespace ETSnitch
                         if (!oRegex.IsMatch(sTimeTest))
                         {
                             oFile.Close();
-                            _oLog.Clear();
+                            lock (_oLog)
+                            {
+                                _oLog.Clear();
+                            }
                             MessageBox.Show(
                                 "Invalid file format.\r\nPlease make sure it is a ET server log file");
                             return;
@@ -393,7 +396,10 @@ namespace ETSnitch
                             }
                             else
                             {
-                                _oUsers.Add(oInfo.ClearName, oInfo);
+                                lock (_oUsers)
+                                {
+                                    _oUsers.Add(oInfo.ClearName, oInfo);
+                                }
                             }
                             continue;
                         }
@@ -433,7 +439,10 @@ namespace ETSnitch
                             }
                             else
                             {
-                                _oUsers.Add(oInfo.ClearName, oInfo);
+                                lock (_oUsers)
+                                {
+                                    _oUsers.Add(oInfo.ClearName, oInfo);
+                                }
                             }
                             continue;
                         }
@@ -507,7 +516,10 @@ namespace ETSnitch
                         }
                         else
                         {
-                            _oUsers.Add(oInfo.ClearName, oInfo);
+                            lock (_oUsers)
+                            {
+                                _oUsers.Add(oInfo.ClearName, oInfo);
+                            }
                         }
 
                         continue;
@@ -588,7 +600,10 @@ namespace ETSnitch
                     oChatRow.To = sTo;
                     oChatRow.Message = sMessage.Trim();
 
-                    _oLog.Add(oChatRow);
+                    lock (_oLog)
+                    {
+                        _oLog.Add(oChatRow);
+                    }
 
                     if (oUpdateProgress == null)
                     {
@@ -663,66 +678,52 @@ namespace ETSnitch
 
             _oVisibleLog.Clear();
 
-            for (int i = 0; i < _oLog.Count; i++)
+            // The worker thread adds rows while a load runs, so it waits until they are read.
+            lock (_oLog)
             {
-                ChatRow oChatRow = _oLog[i];
+                for (int i = 0; i < _oLog.Count; i++)
+                {
+                    ChatRow oChatRow = _oLog[i];
 
-                // The filters are applied in order: chat type, then admin commands, then
-                // intermission, then the text filter. A row must pass every stage to be shown.
-                bool bDisplay = false;
+                    // The filters are applied in order: chat type, then admin commands, then
+                    // intermission, then the text filter. A row must pass every stage to be shown.
+                    bool bDisplay = false;
 
-                if (bViewMain && oChatRow.Command == ChatCommand.say)
-                {
-                    bDisplay = true;
-                }
-                else if (bViewTeam && oChatRow.Command == ChatCommand.sayteam)
-                {
-                    bDisplay = true;
-                }
-                else if (bViewFire && oChatRow.Command == ChatCommand.sayfireteam)
-                {
-                    bDisplay = true;
-                }
-                else if (bViewAdmin && oChatRow.Command == ChatCommand.adminchat)
-                {
-                    bDisplay = true;
-                }
-                else if (bViewPrivate && oChatRow.Command == ChatCommand.privmsg)
-                {
-                    bDisplay = true;
-                }
-
-                if (bDisplay)
-                {
-                    // The command and intermission choices are radio groups. If neither "hide" nor
-                    // "only" is checked, the mixed option is selected and all rows pass.
-                    if (bViewCommandsHide)
+                    if (bViewMain && oChatRow.Command == ChatCommand.say)
                     {
-                        if (oChatRow.IsCommand)
-                        {
-                            bDisplay = false;
-                        }
+                        bDisplay = true;
                     }
-                    else if (bViewCommandsOnly)
+                    else if (bViewTeam && oChatRow.Command == ChatCommand.sayteam)
                     {
-                        if (!oChatRow.IsCommand)
-                        {
-                            bDisplay = false;
-                        }
+                        bDisplay = true;
+                    }
+                    else if (bViewFire && oChatRow.Command == ChatCommand.sayfireteam)
+                    {
+                        bDisplay = true;
+                    }
+                    else if (bViewAdmin && oChatRow.Command == ChatCommand.adminchat)
+                    {
+                        bDisplay = true;
+                    }
+                    else if (bViewPrivate && oChatRow.Command == ChatCommand.privmsg)
+                    {
+                        bDisplay = true;
                     }
 
                     if (bDisplay)
                     {
-                        if (bIntermissionHide)
+                        // The command and intermission choices are radio groups. If neither "hide" nor
+                        // "only" is checked, the mixed option is selected and all rows pass.
+                        if (bViewCommandsHide)
                         {
-                            if (oChatRow.Intermisson)
+                            if (oChatRow.IsCommand)
                             {
                                 bDisplay = false;
                             }
                         }
-                        else if (bIntermissionOnly)
+                        else if (bViewCommandsOnly)
                         {
-                            if (!oChatRow.Intermisson)
+                            if (!oChatRow.IsCommand)
                             {
                                 bDisplay = false;
                             }
@@ -730,28 +731,46 @@ namespace ETSnitch
 
                         if (bDisplay)
                         {
-                            if (bUseFilter)
+                            if (bIntermissionHide)
                             {
-                                // A row matches on either its message or its sender name. The name
-                                // is the FromName, not the raw From.
-                                bDisplay = oFilter.IsMatch(oChatRow.Message) ||
-                                           oFilter.IsMatch(oChatRow.FromName);
+                                if (oChatRow.Intermisson)
+                                {
+                                    bDisplay = false;
+                                }
+                            }
+                            else if (bIntermissionOnly)
+                            {
+                                if (!oChatRow.Intermisson)
+                                {
+                                    bDisplay = false;
+                                }
                             }
 
                             if (bDisplay)
                             {
-                                _oVisibleLog.Add(new ChatItem(oChatRow));
+                                if (bUseFilter)
+                                {
+                                    // A row matches on either its message or its sender name. The name
+                                    // is the FromName, not the raw From.
+                                    bDisplay = oFilter.IsMatch(oChatRow.Message) ||
+                                               oFilter.IsMatch(oChatRow.FromName);
+                                }
+
+                                if (bDisplay)
+                                {
+                                    _oVisibleLog.Add(new ChatItem(oChatRow));
+                                }
                             }
                         }
                     }
                 }
+
+                // In virtual mode the list shows only this count. Items are requested later through
+                // RetrieveVirtualItem.
+                _oList.VirtualListSize = _oVisibleLog.Count;
+
+                _oStatus.Text = "Showing " + _oVisibleLog.Count + " of " + _oLog.Count;
             }
-
-            // In virtual mode the list shows only this count. Items are requested later through
-            // RetrieveVirtualItem.
-            _oList.VirtualListSize = _oVisibleLog.Count;
-
-            _oStatus.Text = "Showing " + _oVisibleLog.Count + " of " + _oLog.Count;
         }
 
         /// <summary>
@@ -1064,12 +1083,17 @@ namespace ETSnitch
 
             string sName = _oVisibleLog[nIndex].ChatRow.FromName;
 
-            if (!_oUsers.ContainsKey(sName))
+            // The worker thread may be adding players while a load runs.
+            UserInfo oInfo;
+            lock (_oUsers)
+            {
+                _oUsers.TryGetValue(sName, out oInfo);
+            }
+            if (oInfo == null)
             {
                 MessageBox.Show("Player data not found!");
                 return;
             }
-            UserInfo oInfo = _oUsers[sName];
             UserData oForm = new UserData(oInfo);
             oForm.ShowDialog();
         }
@@ -1094,21 +1118,24 @@ namespace ETSnitch
         {
             Dictionary<string, int> oChatters = new Dictionary<string, int>();
 
-            for (int i = 0; i < _oLog.Count; i++)
+            lock (_oLog)
             {
-                ChatRow oChatRow = _oLog[i];
-                if (oChatRow.IsCommand)
+                for (int i = 0; i < _oLog.Count; i++)
                 {
-                    continue;
-                }
+                    ChatRow oChatRow = _oLog[i];
+                    if (oChatRow.IsCommand)
+                    {
+                        continue;
+                    }
 
-                if (oChatters.ContainsKey(oChatRow.FromName))
-                {
-                    oChatters[oChatRow.FromName] = oChatters[oChatRow.FromName] + 1;
-                }
-                else
-                {
-                    oChatters[oChatRow.FromName] = 1;
+                    if (oChatters.ContainsKey(oChatRow.FromName))
+                    {
+                        oChatters[oChatRow.FromName] = oChatters[oChatRow.FromName] + 1;
+                    }
+                    else
+                    {
+                        oChatters[oChatRow.FromName] = 1;
+                    }
                 }
             }
 
@@ -1147,21 +1174,24 @@ namespace ETSnitch
         {
             Dictionary<string, int> oCommands = new Dictionary<string, int>();
 
-            for (int i = 0; i < _oLog.Count; i++)
+            lock (_oLog)
             {
-                ChatRow oChatRow = _oLog[i];
-                if (!oChatRow.IsCommand)
+                for (int i = 0; i < _oLog.Count; i++)
                 {
-                    continue;
-                }
+                    ChatRow oChatRow = _oLog[i];
+                    if (!oChatRow.IsCommand)
+                    {
+                        continue;
+                    }
 
-                if (oCommands.ContainsKey(oChatRow.AdminCommand))
-                {
-                    oCommands[oChatRow.AdminCommand] = oCommands[oChatRow.AdminCommand] + 1;
-                }
-                else
-                {
-                    oCommands[oChatRow.AdminCommand] = 1;
+                    if (oCommands.ContainsKey(oChatRow.AdminCommand))
+                    {
+                        oCommands[oChatRow.AdminCommand] = oCommands[oChatRow.AdminCommand] + 1;
+                    }
+                    else
+                    {
+                        oCommands[oChatRow.AdminCommand] = 1;
+                    }
                 }
             }
 
