@@ -1299,7 +1299,7 @@ namespace ETSnitch
                 new ColumnHeader[]
                     {
                         oTime,
-                        oChat,
+                        oMap,
                         oFrom,
                         oTo,
                         oMessage
@@ -1352,7 +1352,7 @@ namespace ETSnitch
             this.toolStripMenuItem2 = new ToolStripSeparator();
             this.aboutToolStripMenuItem = new ToolStripMenuItem();
             this._oList = new ListView();
-            this.oChat = new ColumnHeader();
+            this.oMap = new ColumnHeader();
             this.oFrom = new ColumnHeader();
             this.oTo = new ColumnHeader();
             this.oMessage = new ColumnHeader();
@@ -1617,7 +1617,7 @@ namespace ETSnitch
             this._oList.BackColor = Color.Black;
             this._oList.Columns.AddRange(new ColumnHeader[] {
             this.oTime,
-            this.oChat,
+            this.oMap,
             this.oFrom,
             this.oTo,
             this.oMessage});
@@ -1637,10 +1637,10 @@ namespace ETSnitch
             this._oList.MouseDoubleClick += new MouseEventHandler(this.ListOnDoubleClick);
             this._oList.ColumnClick += new ColumnClickEventHandler(this.OnColumnClick);
             // 
-            // oChat
+            // oMap
             // 
-            this.oChat.Text = "Map";
-            this.oChat.Width = 80;
+            this.oMap.Text = "Map";
+            this.oMap.Width = 80;
             // 
             // oFrom
             // 
@@ -1786,7 +1786,7 @@ namespace ETSnitch
         private ToolStripContainer toolStripContainer1;
         private OpenFileDialog _oOpenFile;
         private SaveFileDialog _oSaveFile;
-        private ColumnHeader oChat;
+        private ColumnHeader oMap;
         private ColumnHeader oFrom;
         private ColumnHeader oTo;
         private ColumnHeader oMessage;
