@@ -96,7 +96,7 @@ namespace ETSnitch
                     File.Open(sFilePath, FileMode.Create, FileAccess.Write, FileShare.None);
                 if (Path.GetExtension(sFilePath).ToLowerInvariant() == ".csv")
                 {
-                    _SaveCVS(oFile);
+                    _SaveCSV(oFile);
                 }
 
                 else if (Path.GetExtension(sFilePath).ToLowerInvariant() == ".htm")
@@ -120,7 +120,7 @@ namespace ETSnitch
         /// One line per row, separated by semicolons. Fields are not quoted, so a ';' inside a
         /// message adds an extra column. Output is ASCII.
         /// </summary>
-        private void _SaveCVS(FileStream oFile)
+        private void _SaveCSV(FileStream oFile)
         {
             StreamWriter oWriter = new StreamWriter(oFile, Encoding.ASCII);
 
