@@ -14,7 +14,7 @@ namespace ETSnitch
         public TimeSpan Time;
         public ChatCommand Command;
         public string Map;
-        public bool Intermisson;
+        public bool Intermission;
         private string _sTo;
 
         public bool IsCommand;

@@ -57,7 +57,7 @@ namespace ETSnitch
             return "[color=#FFFFFF]"+sName+"[/color]";
         }
 
-        public static Color GetCommanColor(ChatCommand oCmd)
+        public static Color GetCommandColor(ChatCommand oCmd)
         {
             // say, sayteam, sayfireteam, adminchat and privmsg match codes '2', '5', '3', '8' and
             // 'l'. Every other command gets white.

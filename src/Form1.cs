@@ -176,7 +176,7 @@ namespace ETSnitch
                     ETColors.ToBBColorize(oChatRow.From),
                      oChatRow.Command == ChatCommand.privmsg ? "->" + oChatRow.To : "",
                     "[color=" +
-                        ColorTranslator.ToHtml(ETColors.GetCommanColor(oChatRow.Command)) +
+                        ColorTranslator.ToHtml(ETColors.GetCommandColor(oChatRow.Command)) +
                         "]" +
                         oChatRow.Message +
                         "[/color]"
@@ -207,7 +207,7 @@ namespace ETSnitch
                     ETColors.ToHTMLColorize(WebUtility.HtmlEncode(oChatRow.From)),
                     oChatRow.Command == ChatCommand.privmsg ? "->" + WebUtility.HtmlEncode(oChatRow.To) : "",
                     "<font color=\"" +
-                        ColorTranslator.ToHtml(ETColors.GetCommanColor(oChatRow.Command)) +
+                        ColorTranslator.ToHtml(ETColors.GetCommandColor(oChatRow.Command)) +
                         "\">" +
                         WebUtility.HtmlEncode(oChatRow.Message) +
                         "</font>");
@@ -251,7 +251,7 @@ namespace ETSnitch
                                                       // The maximum is the file length in bytes, while the
                                                       // progress value counts characters without line
                                                       // breaks. The bar therefore stays a little short
-                                                      // until SetProgres(-1) fills it at the end of the
+                                                      // until SetProgress(-1) fills it at the end of the
                                                       // file, unless the file grows while it is read.
                                                       _oProgress.Maximum =
                                                           (int) fileInfo.Length;
@@ -595,7 +595,7 @@ namespace ETSnitch
                     // this parse, and it ignores case.
                     oChatRow.Command = (ChatCommand) Enum.Parse(typeof (ChatCommand), sChat, true);
                     oChatRow.Map = sMapName;
-                    oChatRow.Intermisson = bIntermission;
+                    oChatRow.Intermission = bIntermission;
                     oChatRow.From = sFrom.Trim();
                     oChatRow.To = sTo;
                     oChatRow.Message = sMessage.Trim();
@@ -609,7 +609,7 @@ namespace ETSnitch
                     {
                         oUpdateProgress = delegate
                         {
-                            SetProgres(nBytesRead);
+                            SetProgress(nBytesRead);
                         };
                     }
                     // Invoke blocks the worker until the UI thread has updated the bar. That keeps
@@ -624,7 +624,7 @@ namespace ETSnitch
 
                 MethodInvoker oEndProgress = delegate
                 {
-                    SetProgres(-1);
+                    SetProgress(-1);
                 };
                 BeginInvoke(oEndProgress);
 
@@ -733,14 +733,14 @@ namespace ETSnitch
                         {
                             if (bIntermissionHide)
                             {
-                                if (oChatRow.Intermisson)
+                                if (oChatRow.Intermission)
                                 {
                                     bDisplay = false;
                                 }
                             }
                             else if (bIntermissionOnly)
                             {
-                                if (!oChatRow.Intermisson)
+                                if (!oChatRow.Intermission)
                                 {
                                     bDisplay = false;
                                 }
@@ -777,7 +777,7 @@ namespace ETSnitch
         /// Takes an object so it can be passed as a generic value. Any negative value fills the bar
         /// to its maximum, and a value past it, from a log that grew while it was read, stops there.
         /// </summary>
-        public void SetProgres(object oValue)
+        public void SetProgress(object oValue)
         {
             int nValue = (int) oValue;
             if (nValue < 0)
@@ -1005,7 +1005,7 @@ namespace ETSnitch
         /// </summary>
         private ListViewItem _GetListViewItem(ChatRow oChatRow)
         {
-            Color oBackColor = oChatRow.Intermisson ? Color.DarkSlateGray : Color.Black;
+            Color oBackColor = oChatRow.Intermission ? Color.DarkSlateGray : Color.Black;
 
             ListViewItem oItem = new ListViewItem(oChatRow.Time.ToString());
             // Without this, the per-cell colours below would be ignored and every cell would take
@@ -1336,7 +1336,7 @@ namespace ETSnitch
             this._oViewAdmin = new ToolStripMenuItem();
             this._oViewPrivate = new ToolStripMenuItem();
             this.toolStripMenuItem3 = new ToolStripSeparator();
-            this._oViewComands = new ToolStripMenuItem();
+            this._oViewCommands = new ToolStripMenuItem();
             this.miscToolStripMenuItem = new ToolStripMenuItem();
             this._oViewCommandsOnly = new ToolStripMenuItem();
             this._oViewCommandsHide = new ToolStripMenuItem();
@@ -1438,7 +1438,7 @@ namespace ETSnitch
             this._oViewAdmin,
             this._oViewPrivate,
             this.toolStripMenuItem3,
-            this._oViewComands,
+            this._oViewCommands,
             this.intermissionToolStripMenuItem});
             this.viewToolStripMenuItem.Name = "viewToolStripMenuItem";
             this.viewToolStripMenuItem.Size = new Size(41, 20);
@@ -1494,15 +1494,15 @@ namespace ETSnitch
             this.toolStripMenuItem3.Name = "toolStripMenuItem3";
             this.toolStripMenuItem3.Size = new Size(164, 6);
             // 
-            // _oViewComands
+            // _oViewCommands
             // 
-            this._oViewComands.DropDownItems.AddRange(new ToolStripItem[] {
+            this._oViewCommands.DropDownItems.AddRange(new ToolStripItem[] {
             this.miscToolStripMenuItem,
             this._oViewCommandsOnly,
             this._oViewCommandsHide});
-            this._oViewComands.Name = "_oViewComands";
-            this._oViewComands.Size = new Size(167, 22);
-            this._oViewComands.Text = "Admin commands";
+            this._oViewCommands.Name = "_oViewCommands";
+            this._oViewCommands.Size = new Size(167, 22);
+            this._oViewCommands.Text = "Admin commands";
             // 
             // miscToolStripMenuItem
             // 
@@ -1801,7 +1801,7 @@ namespace ETSnitch
         private ToolStripMenuItem _oViewAdmin;
         private ToolStripMenuItem _oViewPrivate;
         private ToolStripSeparator toolStripMenuItem3;
-        private ToolStripMenuItem _oViewComands;
+        private ToolStripMenuItem _oViewCommands;
         private ToolStripMenuItem miscToolStripMenuItem;
         private ToolStripMenuItem _oViewCommandsOnly;
         private ToolStripMenuItem _oViewCommandsHide;

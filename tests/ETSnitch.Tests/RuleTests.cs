@@ -42,7 +42,7 @@ namespace ETSnitch.Tests
             Assert.Equal("[color=#FFFFFF]a^![/color]", ETColors.ToBBColorize("a^!"));
             Assert.Equal(Color.White, ETColors.GetColor('!'));
             Assert.Equal(ETColors.GetColor('a'), ETColors.GetColor('A'));
-            Assert.Equal(Color.FromArgb(167, 144, 94), ETColors.GetCommanColor(ChatCommand.privmsg));
+            Assert.Equal(Color.FromArgb(167, 144, 94), ETColors.GetCommandColor(ChatCommand.privmsg));
         }
     }
 }
