@@ -1035,28 +1035,7 @@ namespace ETSnitch
 
             oCell = oItem.SubItems.Add(oChatRow.Message);
             oCell.BackColor = oBackColor;
-            switch (oChatRow.Command)
-            {
-                case ChatCommand.say:
-                    oCell.ForeColor = Color.FromArgb(0, 185, 6);
-                    break;
-
-                case ChatCommand.sayteam:
-                    oCell.ForeColor = Color.FromArgb(35, 194, 198);
-                    break;
-
-                case ChatCommand.sayfireteam:
-                    oCell.ForeColor = Color.FromArgb(232, 255, 25);
-                    break;
-
-                case ChatCommand.adminchat:
-                    oCell.ForeColor = Color.FromArgb(202, 124, 39);
-                    break;
-
-                case ChatCommand.privmsg:
-                    oCell.ForeColor = Color.FromArgb(167, 144, 94);
-                    break;
-            }
+            oCell.ForeColor = ETColors.GetCommandColor(oChatRow.Command);
 
             return oItem;
         }
