@@ -10,7 +10,7 @@ namespace ETSnitch
     /// </summary>
     public class ETColors
     {
-        private static Dictionary<char, Color> hexa;
+        private static Dictionary<char, Color> _oColors;
 
         public static string ToHTMLColorize(string sName)
         {
@@ -23,13 +23,13 @@ namespace ETSnitch
                 {
                     // Codes are case-insensitive, so "^A" and "^a" give the same colour.
                     char cLetter = char.ToLowerInvariant(sName[i + 1]);
-                    if (hexa.ContainsKey(cLetter))
+                    if (_oColors.ContainsKey(cLetter))
                     {
                         // The inserted markup holds no '^', so the scan can go on from i without
                         // matching it. "^1Bob" becomes "<font color=\"#FFFFFF\"></font><font
                         // color=\"#DA0120\">Bob</font>".
                         sName = sName.Remove(i, 2);
-                        sName = sName.Insert(i, "</font><font color=\"" + ColorTranslator.ToHtml(hexa[cLetter]) + "\">");
+                        sName = sName.Insert(i, "</font><font color=\"" + ColorTranslator.ToHtml(_oColors[cLetter]) + "\">");
                     }
                 }
             }
@@ -45,12 +45,12 @@ namespace ETSnitch
                 if (sName[i] == '^' && i + 1 < sName.Length)
                 {
                     char cLetter = char.ToLowerInvariant(sName[i + 1]);
-                    if (hexa.ContainsKey(cLetter))
+                    if (_oColors.ContainsKey(cLetter))
                     {
                         sName = sName.Remove(i, 2);
                         // Same scheme as the HTML version. "^2Hi" becomes
                         // "[color=#FFFFFF][/color][color=#00B906]Hi[/color]".
-                        sName = sName.Insert(i, "[/color][color=" + ColorTranslator.ToHtml(hexa[cLetter]) + "]");
+                        sName = sName.Insert(i, "[/color][color=" + ColorTranslator.ToHtml(_oColors[cLetter]) + "]");
                     }
                 }
             }
@@ -83,8 +83,8 @@ namespace ETSnitch
         public static Color GetColor(char color)
         {
             color = char.ToLowerInvariant(color);
-            if (hexa.ContainsKey(color))
-                return hexa[color];
+            if (_oColors.ContainsKey(color))
+                return _oColors[color];
             return Color.White;
         }
 
@@ -93,52 +93,52 @@ namespace ETSnitch
         /// </summary>
         static ETColors()
         {
-            hexa = new Dictionary<char, Color>();
+            _oColors = new Dictionary<char, Color>();
 
-            hexa['0'] = ColorTranslator.FromHtml("#000000");
-            hexa['1'] = ColorTranslator.FromHtml("#DA0120");
-            hexa['2'] = ColorTranslator.FromHtml("#00B906");
-            hexa['3'] = ColorTranslator.FromHtml("#E8FF19");
-            hexa['4'] = ColorTranslator.FromHtml("#170BDB");
-            hexa['5'] = ColorTranslator.FromHtml("#23C2C6");
-            hexa['6'] = ColorTranslator.FromHtml("#E201DB");
-            hexa['7'] = ColorTranslator.FromHtml("#FFFFFF");
-            hexa['8'] = ColorTranslator.FromHtml("#CA7C27");
-            hexa['9'] = ColorTranslator.FromHtml("#757575");
-            hexa['a'] = ColorTranslator.FromHtml("#EB9F53");
-            hexa['b'] = ColorTranslator.FromHtml("#106F59");
-            hexa['c'] = ColorTranslator.FromHtml("#5A134F");
-            hexa['d'] = ColorTranslator.FromHtml("#035AFF");
-            hexa['e'] = ColorTranslator.FromHtml("#681EA7");
-            hexa['f'] = ColorTranslator.FromHtml("#5097C1");
-            hexa['g'] = ColorTranslator.FromHtml("#BEDAC4");
-            hexa['h'] = ColorTranslator.FromHtml("#024D2C");
-            hexa['i'] = ColorTranslator.FromHtml("#7D081B");
-            hexa['j'] = ColorTranslator.FromHtml("#90243E");
-            hexa['k'] = ColorTranslator.FromHtml("#743313");
-            hexa['l'] = ColorTranslator.FromHtml("#A7905E");
-            hexa['m'] = ColorTranslator.FromHtml("#555C26");
-            hexa['n'] = ColorTranslator.FromHtml("#AEAC97");
-            hexa['o'] = ColorTranslator.FromHtml("#C0BF7F");
+            _oColors['0'] = ColorTranslator.FromHtml("#000000");
+            _oColors['1'] = ColorTranslator.FromHtml("#DA0120");
+            _oColors['2'] = ColorTranslator.FromHtml("#00B906");
+            _oColors['3'] = ColorTranslator.FromHtml("#E8FF19");
+            _oColors['4'] = ColorTranslator.FromHtml("#170BDB");
+            _oColors['5'] = ColorTranslator.FromHtml("#23C2C6");
+            _oColors['6'] = ColorTranslator.FromHtml("#E201DB");
+            _oColors['7'] = ColorTranslator.FromHtml("#FFFFFF");
+            _oColors['8'] = ColorTranslator.FromHtml("#CA7C27");
+            _oColors['9'] = ColorTranslator.FromHtml("#757575");
+            _oColors['a'] = ColorTranslator.FromHtml("#EB9F53");
+            _oColors['b'] = ColorTranslator.FromHtml("#106F59");
+            _oColors['c'] = ColorTranslator.FromHtml("#5A134F");
+            _oColors['d'] = ColorTranslator.FromHtml("#035AFF");
+            _oColors['e'] = ColorTranslator.FromHtml("#681EA7");
+            _oColors['f'] = ColorTranslator.FromHtml("#5097C1");
+            _oColors['g'] = ColorTranslator.FromHtml("#BEDAC4");
+            _oColors['h'] = ColorTranslator.FromHtml("#024D2C");
+            _oColors['i'] = ColorTranslator.FromHtml("#7D081B");
+            _oColors['j'] = ColorTranslator.FromHtml("#90243E");
+            _oColors['k'] = ColorTranslator.FromHtml("#743313");
+            _oColors['l'] = ColorTranslator.FromHtml("#A7905E");
+            _oColors['m'] = ColorTranslator.FromHtml("#555C26");
+            _oColors['n'] = ColorTranslator.FromHtml("#AEAC97");
+            _oColors['o'] = ColorTranslator.FromHtml("#C0BF7F");
             // 'p' to 'y' repeat the colours of '0' to '9'. 'z' and the symbol codes have colours
             // of their own.
-            hexa['p'] = ColorTranslator.FromHtml("#000000");
-            hexa['q'] = ColorTranslator.FromHtml("#DA0120");
-            hexa['r'] = ColorTranslator.FromHtml("#00B906");
-            hexa['s'] = ColorTranslator.FromHtml("#E8FF19");
-            hexa['t'] = ColorTranslator.FromHtml("#170BDB");
-            hexa['u'] = ColorTranslator.FromHtml("#23C2C6");
-            hexa['v'] = ColorTranslator.FromHtml("#E201DB");
-            hexa['w'] = ColorTranslator.FromHtml("#FFFFFF");
-            hexa['x'] = ColorTranslator.FromHtml("#CA7C27");
-            hexa['y'] = ColorTranslator.FromHtml("#757575");
-            hexa['z'] = ColorTranslator.FromHtml("#CC8034");
-            hexa['/'] = ColorTranslator.FromHtml("#DBDF70");
-            hexa['*'] = ColorTranslator.FromHtml("#BBBBBB");
-            hexa['-'] = ColorTranslator.FromHtml("#747228");
-            hexa['+'] = ColorTranslator.FromHtml("#993400");
-            hexa['?'] = ColorTranslator.FromHtml("#670504");
-            hexa['@'] = ColorTranslator.FromHtml("#623307");
+            _oColors['p'] = ColorTranslator.FromHtml("#000000");
+            _oColors['q'] = ColorTranslator.FromHtml("#DA0120");
+            _oColors['r'] = ColorTranslator.FromHtml("#00B906");
+            _oColors['s'] = ColorTranslator.FromHtml("#E8FF19");
+            _oColors['t'] = ColorTranslator.FromHtml("#170BDB");
+            _oColors['u'] = ColorTranslator.FromHtml("#23C2C6");
+            _oColors['v'] = ColorTranslator.FromHtml("#E201DB");
+            _oColors['w'] = ColorTranslator.FromHtml("#FFFFFF");
+            _oColors['x'] = ColorTranslator.FromHtml("#CA7C27");
+            _oColors['y'] = ColorTranslator.FromHtml("#757575");
+            _oColors['z'] = ColorTranslator.FromHtml("#CC8034");
+            _oColors['/'] = ColorTranslator.FromHtml("#DBDF70");
+            _oColors['*'] = ColorTranslator.FromHtml("#BBBBBB");
+            _oColors['-'] = ColorTranslator.FromHtml("#747228");
+            _oColors['+'] = ColorTranslator.FromHtml("#993400");
+            _oColors['?'] = ColorTranslator.FromHtml("#670504");
+            _oColors['@'] = ColorTranslator.FromHtml("#623307");
         }
     }
 }
