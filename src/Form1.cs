@@ -246,15 +246,13 @@ namespace ETSnitch
                                                           "Parsing file : " +
                                                           Path.GetFileName(sFilePath);
 
-                                                      FileInfo fileInfo =
-                                                          new FileInfo(sFilePath);
                                                       // The maximum is the file length in bytes, while the
                                                       // progress value counts characters without line
                                                       // breaks. The bar therefore stays a little short
                                                       // until SetProgress(-1) fills it at the end of the
                                                       // file, unless the file grows while it is read.
                                                       _oProgress.Maximum =
-                                                          (int) fileInfo.Length;
+                                                          (int) new FileInfo(sFilePath).Length;
                                                   }));
 
                 // Opened with FileShare.ReadWrite so a log that another process still has open for
@@ -992,8 +990,7 @@ namespace ETSnitch
             {
                 if (_oVisibleLog[i].ListViewItem == null)
                 {
-                    ListViewItem oItem = _GetListViewItem(_oVisibleLog[i].ChatRow);
-                    _oVisibleLog[i].ListViewItem = oItem;
+                    _oVisibleLog[i].ListViewItem = _GetListViewItem(_oVisibleLog[i].ChatRow);
                 }
             }
         }
